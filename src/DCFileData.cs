@@ -111,12 +111,15 @@ public class DCFileData {
         }
     }
     /// <summary>
-    /// Only Hashtable bodies are handled; a Dictionary body gets the new version without updating
-    /// its entries.
+    /// Only Hashtable and Dictionary&lt;string, Hashtable&gt; bodies are updated; other types gain
+    /// the new version number with no change to the data.
     /// </summary>
     void versionControlUpdate(object newBody){
         if(fileBody.GetType()==typeof(Hashtable)){ //hashtable과 hashtable만 처리해줌
             hashtableVersionUpdate(fileBody as Hashtable,newBody as Hashtable);
+        }
+        if(fileBody.GetType()==typeof(Dictionary<string, Hashtable>)){
+            dicHashtableVersionUpdata(fileBody as Dictionary<string, Hashtable>,newBody as Dictionary<string, Hashtable>);
         }
     }
 

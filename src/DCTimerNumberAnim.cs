@@ -62,7 +62,7 @@ public class DCTimerNumberAnim : MonoBehaviour {
                 stopTimer();
                 // Moves stop back by the overshoot so it marks the exact moment finalTime was
                 // reached, and later reads return finalTime.
-                stop=stop-overTime;
+                stop=stop+overTime;
                 time=finalTime;
                 onTimeEnd.doAction();
             }

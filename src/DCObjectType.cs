@@ -1,0 +1,5 @@
+//오브젝트 종류
+public enum DCObjectType{
+    none,
+    audio
+}

@@ -1,0 +1,4 @@
+//현재 언어
+public static class Localization {
+    public static string language;
+}
