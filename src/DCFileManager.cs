@@ -15,9 +15,10 @@ public static class DCFileManager {
     /// Returns the body of the saved file, or null when there is no file.
     /// </summary>
     public static object readFileBody(string key){
-        if(!File.Exists(filePath(key)))return null;
+        string path=filePath(key);
+        if(!File.Exists(path))return null;
         DCFileData data;
-        using(FileStream stream=File.OpenRead(filePath(key))){
+        using(FileStream stream=File.OpenRead(path)){
             data=(DCFileData)new BinaryFormatter().Deserialize(stream);
         }
         data.readTime=System.DateTime.Now;
