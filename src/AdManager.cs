@@ -80,6 +80,12 @@ public class AdManager : MonoBehaviour {
     {
         // This also runs for a copy destroyed in Start, so DestroyApp is called then too.
         AdPlugin.DestroyApp();
+
+        SA_Singleton<AndroidAdMobController>.instance.OnInterstitialLoaded -= OnInterstisialsLoaded;
+        SA_Singleton<AndroidAdMobController>.instance.OnInterstitialOpened -= OnInterstisialsOpen;
+        SA_Singleton<AndroidAdMobController>.instance.OnInterstitialClosed -= OnInterstisialsClosed;
+        SA_Singleton<AndroidAdMobController>.instance.OnInterstitialFailedLoading -= OnInterstitialFailedLoading;
+        SA_Singleton<AndroidAdMobController>.instance.OnInterstitialLeftApplication -= OnInterstitialLeftApplication;
     }
     #endregion
 
@@ -178,7 +184,9 @@ public class AdManager : MonoBehaviour {
     {
         caulyInterLevel = 0;
             
-        // A failed Cauly interstitial falls back to loading an AdMob one.
+        // A failed Cauly interstitial falls back to loading an AdMob one, unless one is ready.
+        if (admobInterLevel == 2)
+            return;
         SA_Singleton<AndroidAdMobController>.instance.LoadInterstitialAd();
         admobInterLevel = 1;
     }

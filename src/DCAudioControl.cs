@@ -17,7 +17,6 @@ public class DCAudioControl : DCObject {
 	/// before it is zeroed.
 	/// </summary>
 	void Start(){
-		stat=Stat.ready;
 		if(!isStart){
 			stat=Stat.ready;
 	        isStart=true;
@@ -93,10 +92,13 @@ public class DCAudioControl : DCObject {
         aSrc.Stop();
         aSrc.enabled=false;
 		stat=Stat.ready;
-		// With endWithSoundOver the object is destroyed once it stops.
+		// With endWithSoundOver the object is destroyed, or despawned when pooled, once it stops.
 		if(endWithSoundOver){
-			Destroy(gameObject);
+			endObject();
 		}
+    }
+    protected virtual void endObject(){
+        Destroy(gameObject);
     }
     IEnumerator waitForSoundStop(){
         yield return new WaitForSeconds(aSrc.clip.length);

@@ -9,4 +9,7 @@ public class DCAudioControlPoolSpawner : DCAudioControl {
 		yield return new WaitForSeconds(aSrc.clip.length);
 		PoolManagerUtility.Despawn("audio",transform,false);
 	}
+	protected override void endObject(){
+		PoolManagerUtility.Despawn("audio",transform,false);
+	}
 }

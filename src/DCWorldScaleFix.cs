@@ -17,13 +17,13 @@ public class DCWorldScaleFix : MonoBehaviour {
     }
 
 	void Update () {
-        // Each axis is scaled by target over current world scale; a zero lossyScale component
-        // would divide by zero.
+        // Each axis is scaled by target over current world scale; an axis whose world scale is
+        // zero, as under a parent scaled to zero, keeps its local scale.
         if(Vector3.Distance(worldScale, myTransform.lossyScale)> tolerence){
             myTransform.localScale = new Vector3(
-                myTransform.localScale.x * (worldScale.x/myTransform.lossyScale.x),
-                myTransform.localScale.y * (worldScale.y/myTransform.lossyScale.y),
-                myTransform.localScale.z * (worldScale.z/myTransform.lossyScale.z)
+                myTransform.localScale.x * (myTransform.lossyScale.x==0?1:worldScale.x/myTransform.lossyScale.x),
+                myTransform.localScale.y * (myTransform.lossyScale.y==0?1:worldScale.y/myTransform.lossyScale.y),
+                myTransform.localScale.z * (myTransform.lossyScale.z==0?1:worldScale.z/myTransform.lossyScale.z)
                 );
         }
 	}

@@ -152,6 +152,12 @@ public class AnimTests : EngineTest
         Assert.Equal(45, child.transform.eulerAngles.y);
         Assert.Equal(1, child.transform.lossyScale.x);
         Assert.Equal(0.5f, child.transform.localScale.x);
+        parent.localScale = new Vector3(0, 4, 4);
+        Frames(1);
+        Assert.Equal(new Vector3(0.5f, 0.25f, 0.25f), child.transform.localScale);
+        parent.localScale = new Vector3(4, 4, 4);
+        Frames(1);
+        Assert.Equal(0.25f, child.transform.localScale.x);
     }
 
     [Fact]

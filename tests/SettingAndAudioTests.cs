@@ -143,6 +143,23 @@ public class SettingAndAudioTests : EngineTest
     }
 
     [Fact]
+    public void StartupBeforeTheFirstFrameStillQuits()
+    {
+        StartScene();
+        GameObject obj = new GameObject("sound");
+        AudioSource source = obj.AddComponent<AudioSource>();
+        source.clip = Clip(1);
+        source.loop = true;
+        DCAudioControl control = obj.AddComponent<DCAudioControl>();
+        control.init();
+        control.Startup();
+        Frames(1);
+        Assert.Equal(DCAudioControl.Stat.play, control.stat);
+        control.Quit();
+        Assert.False(source.isPlaying);
+    }
+
+    [Fact]
     public void EndWithSoundOverDestroysOrDespawnsIntoTheAudioPool()
     {
         StartScene();
@@ -156,6 +173,12 @@ public class SettingAndAudioTests : EngineTest
         Assert.False(pooled == null);
         Assert.False(pooled.gameObject.activeSelf);
         Assert.Contains(pooled.transform, PoolManagerUtility.pools["audio"]);
+        DCAudioControl quit = Sound<DCAudioControlPoolSpawner>(0, true);
+        quit.Startup();
+        quit.Quit();
+        Frames(1);
+        Assert.False(quit == null);
+        Assert.Contains(quit.transform, PoolManagerUtility.pools["audio"]);
     }
 
     [Fact]
