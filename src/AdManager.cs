@@ -205,10 +205,10 @@ public class AdManager : MonoBehaviour {
     {
         nativeInterLevel = 0;
 
-        int yurulA = admobInterCount * 100 / admobRate;
-        int yurunC = caulyInterCount * 100 / caulyRate;
+        int admobWeighted = admobInterCount * 100 / admobRate;
+        int caulyWeighted = caulyInterCount * 100 / caulyRate;
 			
-        if (yurulA <= yurunC)
+        if (admobWeighted <= caulyWeighted)
         {
             // 광고 로드
             SA_Singleton<AndroidAdMobController>.instance.LoadInterstitialAd();
