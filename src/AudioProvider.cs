@@ -56,8 +56,7 @@ public class AudioProvider : MonoBehaviour {
     /// source untouched when no entry matches.
     /// </summary>
     public bool PlayAudioSource(AudioSource audio,string name){
-        DCAudioData audioData;
-        audioData=GetAudioData(name);
+        DCAudioData audioData=GetAudioData(name);
         if(audioData==null)return false;
         audio.clip=audioData.clip;
         audio.pitch=audioData.pitch;
@@ -66,8 +65,7 @@ public class AudioProvider : MonoBehaviour {
         return true;
     }
     public bool PlayAudioSource(AudioSource audio,DCObjectType oType){
-        DCAudioData audioData;
-        audioData=GetAudioData(oType);
+        DCAudioData audioData=GetAudioData(oType);
         if(audioData==null)return false;
         audio.clip=audioData.clip;
         audio.pitch=audioData.pitch;

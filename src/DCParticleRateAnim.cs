@@ -29,16 +29,13 @@ public class DCParticleRateAnim : MonoBehaviour {
     /// </summary>
     void Update () {
         if(dontUseRate==false){
-            float rate=rateCrv.Evaluate(Time.time-startTime);
-            ptc.emissionRate=rate;
+            ptc.emissionRate=rateCrv.Evaluate(Time.time-startTime);
         }
         if(dontUseSpeed==false){
-            float speed=speedCrv.Evaluate(Time.time-startTime);
-            ptc.startSpeed=speed;
+            ptc.startSpeed=speedCrv.Evaluate(Time.time-startTime);
         }
         if(dontUseSize==false){
-            float size=sizeCrv.Evaluate(Time.time-startTime);
-            ptc.startSize=size;
+            ptc.startSize=sizeCrv.Evaluate(Time.time-startTime);
         }
     }
 }

@@ -13,7 +13,6 @@ public class DCSpriteSeqAnim : MonoBehaviour {
     }
 
     void Update () {
-        float dTime=Time.time-startTime;
         // The curve should output 0..1; the index is clamped, so values outside that range hold
         // the first or last sprite.
         float frameLevel=animCurve.Evaluate(Time.time-startTime);

@@ -42,14 +42,12 @@ public class DCTimerNumberAnim : MonoBehaviour {
             return startTime;
         }else if(stop!=0){
             float dTime=stop-start-pauseDuration;
-            float retTime=startTime>finalTime?startTime-dTime:startTime+dTime;
-            return retTime;
+            return startTime>finalTime?startTime-dTime:startTime+dTime;
         }else{ //timerRun==true && stop==0
             // While paused, the open pause interval is subtracted so the shown value does not
             // move.
             float dTime=Time.time-start-pauseDuration-(pause?(Time.time-pauseStart):0);
-            float retTime=startTime>finalTime?startTime-dTime:startTime+dTime;
-            return retTime;
+            return startTime>finalTime?startTime-dTime:startTime+dTime;
         }
     }
 
